@@ -21,7 +21,7 @@ namespace Nursery
     //========================================================================================
     public class MsgInterface
     {
-        private const string IPA = "10.0.0.13";         //  IP address of remote computer
+        private static readonly string IPA = Properties.Settings.Default.IPA;         //  IP address of remote computer
         private const int PORT = 1013;                //  Port of remote computer
 
         /// <summary>
@@ -140,7 +140,7 @@ namespace Nursery
             {
                 // Establish the remote endpoint for the socket.
                 ipAddress = IPAddress.Parse(IPA);
-                // The host and port come only from the IPA and PORT constants above.
+                // The host comes from the IPA setting and the port from the PORT constant above.
                 remoteEP = new IPEndPoint(ipAddress, PORT);
 
                 // Create a TCP/IP socket.

@@ -64,9 +64,9 @@ namespace Nursery
         {
             agentFileName = newFileName;
             agentSubDirectory = newSubDir;
-            // The subdirectory is appended without a separator, so it needs its own leading
-            // separator.
-            nurseryDir = Directory.GetCurrentDirectory() + agentSubDirectory;
+            // The subdirectory's backslashes are trimmed and the folder joined portably, so the
+            // same path works on Windows and under Mono.
+            nurseryDir = Path.Combine(Directory.GetCurrentDirectory(), agentSubDirectory.Trim('\\'));
 
             coin = new Random(rng);
             ga = new ArtificialGenetics( rng );
@@ -221,8 +221,8 @@ namespace Nursery
         } // end-CreateGenerationZero(list)
 
         /// <summary>
-        /// Builds the Process but does not start it. UseShellExecute lets the shell resolve the
-        /// file name against the working directory.
+        /// Builds the Process but does not start it. The file name is given with its folder, since
+        /// Mono's shell resolves a bare name against the current folder, not the working directory.
         /// </summary>
         private static Process CreateNewAgentProcess(
             string newbieDetails,
@@ -247,7 +247,7 @@ namespace Nursery
             args.WorkingDirectory = startupFolder;
 
             // ***** The name of the start-up executive. *****
-            args.FileName = startupFileName;
+            args.FileName = Path.Combine(startupFolder, startupFileName);
 
             // ***** Attach the start-up info to the process object. *****
             clientWindow.StartInfo = args;

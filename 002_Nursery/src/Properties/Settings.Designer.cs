@@ -12,5 +12,16 @@ namespace Nursery.Properties
                 return defaultInstance;
             }
         }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("10.0.0.13")]
+        public string IPA
+        {
+            get
+            {
+                return ((string)(this["IPA"]));
+            }
+        }
     }
 }
