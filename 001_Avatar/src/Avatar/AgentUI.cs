@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.IO;
 using System.Threading;
 using System.Diagnostics;
@@ -85,9 +86,10 @@ namespace Avatar
         private UUID defaultBehavior = Animations.STAND;
         const string  PASSWORD = "password";
         const string  SEA_LEVEL = "20";
-        const string  URL = "http://10.0.0.10:9000/";
-        const string  IPA = "10.0.0.10";
-        const string  PORT = "16384";
+        // The grid and its remote admin come from appSettings in App.config.
+        static readonly string  URL = ConfigurationManager.AppSettings["URL"] ?? "http://10.0.0.10:9000/";
+        static readonly string  IPA = ConfigurationManager.AppSettings["IPA"] ?? "10.0.0.10";
+        static readonly string  PORT = ConfigurationManager.AppSettings["PORT"] ?? "16384";
         //
         const int TIMER_HEARTBEAT_INTERVAL = 200;   
         const float GENERAL_AWARENESS_DIST  = 128f;
@@ -1233,5 +1235,18 @@ namespace Avatar
             this.PerformLayout();
         }
         #endregion form designer
+    }
+    //====================================================
+
+    internal static class AgentCode
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        [MTAThread]
+        static void Main()
+        {
+            Application.Run(new AgentUI());
+        }
     }
 }

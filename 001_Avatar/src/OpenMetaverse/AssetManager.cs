@@ -1,7 +1,5 @@
 using System;
 using log4net;
-using OpenMetaverse.Packets;
-using OpenMetaverse.Http;
 
 namespace OpenMetaverse
 {

@@ -1,5 +1,6 @@
 using System;
 using OpenMetaverse;
+using Nursery;
 
 namespace Avatar.Agent
 {

@@ -7,7 +7,6 @@ using System.Text;
 using Avatar;
 using Avatar.Agent.Embodiment;
 using OpenMetaverse;
-using OpenMetaverse.Packets;
 using OpenMetaverse.Voice;
 
 namespace Avatar.Agent.Embodiment
