@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Avatar;
+using Nursery;
+using Xunit;
+
+namespace Tests
+{
+    [Collection("Grid")]
+    public class NurseryTests
+    {
+        private readonly GridFixture grid;
+
+        public NurseryTests(GridFixture fixture) { grid = fixture; }
+
+        // The chain of buttonCreate_Click, in its order.
+        private static List<AgentTemplate> Create(int groups, int males, int females, int randoms)
+        {
+            StartAgents.SetMalesToStartPerGroup(0);
+            StartAgents.SetFemalesToStartPerGroup(0);
+            List<AgentTemplate> agentList = StartAgents.BuildOneCohort(males, females, randoms, groups);
+            agentList = StartAgents.SetAgentAges(agentList);
+            agentList = StartAgents.DuplicateTheCohort(groups, agentList);
+            agentList = StartAgents.SetDisplayableLines(groups, agentList);
+            return StartAgents.CreateGenerationZero(agentList);
+        }
+
+        [Fact]
+        public void CreateNamesEachGroupsCohortAndGivesItsLaunchLine()
+        {
+            new StartAgents("Agent.exe", "\\Offspring\\", 0);
+            List<AgentTemplate> agents = Create(3, 1, 1, 1);
+
+            string[][] centres = { new[] { "region_X003-Y011", "154", "227" }, new[] { "region_X005-Y009", "219", "187" },
+                new[] { "region_X012-Y002", "214", "223" } };
+            Assert.Equal(9, agents.Count);
+            for (int i = 0; i < agents.Count; i++)
+            {
+                int group = i / 3 + 1;
+                string name = agents[i].GetName();
+                Assert.Matches("^(male|female) G" + group + "0[12]$", name);
+                Assert.Equal(agents[i % 3].GetName().Replace("G1", "G" + group), name);
+                Assert.Equal(name + "\tgroup nr. " + group, agents[i].GetDisplayLine());
+
+                string[] line = agents[i].GetSeedGroupCommands().Split(' ');
+                Assert.Equal(name + " password", line[0] + " " + line[1] + " " + line[2]);
+                string[] start = line[3].Split('&');
+                Assert.Equal("uri:" + centres[group - 1][0], start[0]);
+                Assert.InRange(int.Parse(start[1]), int.Parse(centres[group - 1][1]) - 9, int.Parse(centres[group - 1][1]) + 9);
+                Assert.InRange(int.Parse(start[2]), int.Parse(centres[group - 1][2]) - 9, int.Parse(centres[group - 1][2]) + 9);
+                Assert.Equal("22", start[3]);
+                Assert.InRange(int.Parse(line[4]), 15, 35);
+                Assert.Matches("^[01]{88}$", line[5]);
+                Assert.Equal(name.StartsWith("male") ? '1' : '0', line[5][87]);
+            }
+        }
+
+        [Fact]
+        public void ActivateInNetModeHandsTheLaunchLineToTheRemoteComputer()
+        {
+            MsgInterface msgIfc = new MsgInterface();
+            msgIfc.StartClient();
+            Assert.True(msgIfc.Send("instantiationRequest"));
+            Assert.Equal("understoodProceed", msgIfc.Receive());
+            msgIfc.Send("parameter list#male G101 password uri:region_X003-Y011&150&220&22 20 0101");
+            msgIfc.StopClient();
+
+            Assert.True(GridFixture.WaitFor(() =>
+                grid.Log.Contains("parameter list#male G101 password uri:region_X003-Y011&150&220&22 20 0101")));
+        }
+
+        [Fact]
+        public void ActivateInOSModeStartsAgentExeOfTheOffspringFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(Path.Combine(folder, "Offspring"));
+            File.Copy(typeof(AgentUI).Assembly.Location, Path.Combine(folder, "Offspring", "Agent.exe"));
+            string current = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(folder);
+            try { new StartAgents("Agent.exe", "\\Offspring\\", 0); }
+            finally { Directory.SetCurrentDirectory(current); }
+
+            AgentTemplate agent = Create(1, 1, 0, 0)[0];
+            ProcessStartInfo start = agent.GetProcess().StartInfo;
+            Assert.True(File.Exists(start.FileName));
+            Assert.Equal(Path.Combine(folder, "Offspring"), start.WorkingDirectory);
+            Assert.Equal(agent.GetSeedGroupCommands(), start.Arguments);
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void GeneticsKeepTheSexGeneLastAndReadGenesFromTheRight()
+        {
+            ArtificialGenetics ga = new ArtificialGenetics(7);
+            string male = ga.makeChromosome("M");
+            string female = ga.makeChromosome("F");
+            Assert.Equal("M", ga.getGender(male));
+            Assert.Equal("F", ga.getGender(female));
+            Assert.Equal("00000001", ga.getGene(male, 0));
+            Assert.Equal(male.Substring(0, 8), ga.getGene(male, 10));
+            Assert.Equal(Convert.ToInt32(male.Substring(72, 8), 2), ga.getGeneValue(male, 1));
+        }
+
+        [Fact]
+        public void CrossoverTakesEachBitFromOneParent()
+        {
+            ArtificialGenetics ga = new ArtificialGenetics(7);
+            string zeros = new string('0', 88), ones = new string('1', 88);
+            string child = ga.crossover(zeros, ones);
+            Assert.Equal(88, child.Length);
+            Assert.Contains('0', child);
+            Assert.Contains('1', child);
+            Assert.Equal(zeros, ga.crossover(zeros, zeros));
+        }
+    }
+}
