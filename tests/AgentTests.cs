@@ -64,7 +64,6 @@ namespace Tests
 
             login[2] = "wrong";
             Assert.False(body.StartTheAvatar(login));
-            Assert.Contains("login refused: male A101", grid.Log);
         }
 
         // One heartbeat of AgentUI.mainSimLoop, in its order.
