@@ -169,14 +169,13 @@ namespace OpenMetaverse
                 LoginMessage = e.Message;
                 return false;
             }
-            string[] agent = answer[0].Split(new char[] { ' ' }, 2);
-            if (agent[0] != "AGENT")
+            if (!answer[0].StartsWith("AGENT "))
             {
                 client.Disconnect();
-                LoginMessage = agent[1];
+                LoginMessage = answer[0].Substring(answer[0].IndexOf(' ') + 1);
                 return false;
             }
-            agent = answer[0].Split(' ');
+            string[] agent = answer[0].Split(' ');
             client.Self.AgentID = new UUID(agent[1]);
             client.Self.SimPosition = new Vector3(GridClient.Parse(agent[3]), GridClient.Parse(agent[4]), GridClient.Parse(agent[5]));
             CurrentSim = new Simulator(agent[2]);
