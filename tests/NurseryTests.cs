@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Avatar;
 using Nursery;
 using Xunit;
@@ -55,6 +56,49 @@ namespace Tests
                 Assert.InRange(int.Parse(line[4]), 15, 35);
                 Assert.Matches("^[01]{88}$", line[5]);
                 Assert.Equal(name.StartsWith("male") ? '1' : '0', line[5][87]);
+            }
+        }
+
+        [Fact]
+        public void TheWindowListsTheCreatedAgentsAndResetsWhenAllAreRemoved()
+        {
+            using (TopForm form = new TopForm())
+            {
+                form.Show();
+                Control Find(string name) { return form.Controls.Find(name, true)[0]; }
+                Button create = (Button)Find("buttonCreate"), remove = (Button)Find("buttonRemoveAgents");
+                ListBox list = (ListBox)Find("listBoxActiveAgents");
+                NumericUpDown groups = (NumericUpDown)Find("numericUpDownGroups"), males = (NumericUpDown)Find("numericUpDownMaleSelector");
+
+                create.PerformClick();
+                Assert.Empty(list.Items);
+                Assert.True(create.Enabled);
+
+                groups.Value = 2;
+                males.Value = 1;
+                ((NumericUpDown)Find("numericUpDownFemaleSelector")).Value = 1;
+                ((NumericUpDown)Find("numericUpDownRandomSexSelector")).Value = 1;
+                create.PerformClick();
+                Assert.Equal(6, list.Items.Count);
+                Assert.Equal("male G101\tgroup nr. 1", list.Items[0]);
+                Assert.Equal("Active agents:  6", Find("labelActiveAgentCount").Text);
+                Assert.False(create.Enabled);
+
+                string third = (string)list.Items[3];
+                list.SetSelected(0, true);
+                list.SetSelected(2, true);
+                remove.PerformClick();
+                Assert.Equal(4, list.Items.Count);
+                Assert.Equal(third, list.Items[1]);
+                Assert.Equal(4, TopForm.agentList.Count);
+                Assert.Equal("Active agents:  4", Find("labelActiveAgentCount").Text);
+
+                for (int n = 0; n < list.Items.Count; n++) list.SetSelected(n, true);
+                remove.PerformClick();
+                Assert.Empty(list.Items);
+                Assert.True(create.Enabled);
+                Assert.Equal(1, groups.Value);
+                Assert.Equal(0, males.Value);
             }
         }
 
