@@ -53,7 +53,8 @@ namespace Avatar.Agent.Embodiment
 
         #region Constructor(s)
         /// <summary>
-        /// The avatar starts each login with the default behaviour. The controller is not used.
+        /// Each login starts the behaviour playing, the default one at first. The controller is not
+        /// used.
         /// </summary>
         public Vehicle(Controller controller, UUID defaultBehavior)
         {
@@ -64,8 +65,8 @@ namespace Avatar.Agent.Embodiment
 
         #region Methods
         /// <summary>
-        /// Logs a new client in with { first, last, password, start "uri:region&x&y&z", login URL },
-        /// wearing the skin loaded before, if any; on failure prints the grid's message.
+        /// Logs a new client in with { first, last, password, start location, login URL }, wearing
+        /// the skin loaded before, if any; on failure prints the grid's message.
         /// </summary>
         public bool StartTheAvatar(string[] loginParams)
         {
