@@ -208,9 +208,10 @@ namespace Tests
         }
 
         [Fact]
-        public void APersonDiesOnTheDayAfterTheAllowedDryDays()
+        public void APersonDiesOnTheDayAfterTheAllowedDryDaysForGoodAndTheDeathReachesMotherOrBaby()
         {
-            Person peep = new Person(3, 0, "region_X003-Y011/150/220/22", UUID.Random(), "M");
+            string loc = "region_X003-Y011/150/220/22";
+            Person peep = new Person(3, 0, loc, UUID.Random(), "M");
             peep.SetAge(20);
             for (int day = 1; day <= peep.GetMaxDaysNoWater(); day++)
             {
@@ -220,6 +221,23 @@ namespace Tests
             peep.Physiology(2f, 0f, 55f, peep.GetMaxDaysNoWater() + 1, 1);
             Assert.Equal("N", peep.GetPersonLifeStatus());
             Assert.Equal("W", peep.GetCauseOfDeath());
+            peep.Physiology(2f, 2f, 55f, 364, 1);
+            Assert.Equal("N", peep.GetPersonLifeStatus());
+
+            Person mother = new Person(3, 0, loc, UUID.Random(), "F");
+            mother.SetAge(20);
+            mother.SetPregnancyStatus(true);
+            mother.SetGestationDay(252);
+            mother.Physiology(2f, 2f, 55f, 1, 1);
+            mother.SetChild(new Person(3, mother, peep, loc, 1, UUID.Random()));
+            mother.GetChild().SetPersonLifeStatus("N");
+            mother.Physiology(2f, 2f, 55f, 2, 1);
+            Assert.False(mother.GetNursingStatus());
+            Person baby = new Person(3, mother, peep, loc, 2, UUID.Random());
+            mother.SetPersonLifeStatus("N");
+            baby.Physiology(0f, 0f, 55f, 3, 1);
+            Assert.Equal("N", baby.GetPersonLifeStatus());
+            Assert.Equal("F", baby.GetCauseOfDeath());
         }
 
         [Fact]
@@ -245,6 +263,12 @@ namespace Tests
             mother.Physiology(2f, 2f, 55f, 4, 1);
             Assert.False(mother.GetNursingStatus());
             Assert.Equal(mother.MomentaryCaloricReq(20, "F"), mother.GetCaloricRequirement());
+
+            mother.SetLifetimeBirths(mother.GetPersonalMaxBirthLimit());
+            mother.SetFCycleDate(22);
+            mother.Physiology(2f, 2f, 55f, 5, 1);
+            Assert.True(mother.GetFertile());
+            Assert.False(mother.GetMatingNotice());
         }
 
         [Fact]

@@ -478,7 +478,7 @@ namespace Avatar
         // set the GUI
         private void UpdateUserGUI()
         {	// at top regions tab
-            Age.Text = agentAge.ToString();
+            Age.Text = ardi.peep.GetAge().ToString();
             Pregnancy.Text = ardi.peep.GetPregnancyStatus().ToString();
             Nursing.Text = ardi.peep.GetNursingStatus().ToString();
             Weight.Text = ardi.peep.GetCurrentWeight().ToString();

@@ -418,7 +418,7 @@ namespace Avatar.Agent
             {
                 // Ageing is counted from birthDate in 364-day years. A founder created at age 20
                 // turns 21 364 days after its creation epoch.
-                if (epoch != this.GetBirthDate())  //DOES NOT AGE 'EM WHEN THEY ARE BORN
+                if (epoch != this.GetBirthDate() && !GetPersonLifeStatus().Equals("N"))  //DOES NOT AGE 'EM WHEN THEY ARE BORN
                 {             
                     if ((epoch - this.GetBirthDate()) % 364 == 0) 
                     {
@@ -539,11 +539,11 @@ namespace Avatar.Agent
                     {
                         // The scent value lowers the roll, which raises acceptance above 87.5%.
                         // With scent 0.125 every roll in [0, 1) passes. A failed roll clears the
-                        // notice, while a passing roll over the birth limit leaves the notice as
+                        // notice, while a passing roll at or over the birth limit leaves the notice as
                         // it was.
                         if ((float)coin.NextDouble() - this.EmitFertilityScent(cohortSize) < FEM_RECEPTIVITY)
                         {
-                            if (!(GetLifetimeBirths() > GetPersonalMaxBirthLimit())) SetMatingNotice(true);
+                            if (!(GetLifetimeBirths() >= GetPersonalMaxBirthLimit())) SetMatingNotice(true);
                         }
                         else SetMatingNotice(false); /* THIS FEMALE IS HOLDING OUT FOR NEW TEST HER GENETIC FITNESS BY USING A DIFFERENT MALE */
                     }
@@ -584,7 +584,7 @@ namespace Avatar.Agent
                 }
 
                 //MOM DIED DURING THE BIRTH PROCESS : DEATH OF MOM = DEATH OF KID
-                if( this.GetMother().GetPersonLifeStatus().Equals("D") )
+                if( this.GetMother().GetPersonLifeStatus().Equals("N") )
                 {
                     SetCauseOfDeath("F");  //GROUP : FAMILY
                     SetPersonLifeStatus("N");
@@ -633,7 +633,7 @@ namespace Avatar.Agent
                         }
                         else
                         {
-                        if ( GetChild().GetPersonLifeStatus().Equals("D") )
+                        if ( GetChild().GetPersonLifeStatus().Equals("N") )
                             { 
                                 SetNursingDay(0);
                                 SetNursingStatus(false);
