@@ -7,16 +7,13 @@ namespace Avatar.Agent.Cognition
     /// Intentions and decision making: picks one behaviour from the percepts and the drives, asks
     /// for a child on a birth, and fills the two message windows of the Intentions tab.
     /// </summary>
-    public class Controller
+    public class Controller : SensingLimits
     {
         #region Fields
         public string messageWindow1Text = "";
         public string messageWindow2Text = "";
 
         private UUID defaultBehavior = UUID.Zero;
-        private float genSensDistLim = 0f;
-        private float attentiveSensDistLim = 0f;
-        private float specMoveSensDistLim = 0f;
         #endregion
 
         #region Constructor(s)
@@ -85,23 +82,6 @@ namespace Avatar.Agent.Cognition
             return null;
 
         } // end-method ReceptiveFemale(affectC)
-
-        #region Get/Set Methods
-        public void SetGenSensDistLim(float newDistance)
-        {
-            genSensDistLim = newDistance;
-        }
-
-        public void SetAttentiveSensDistLim(float newDistance)
-        {
-            attentiveSensDistLim = newDistance;
-        }
-
-        public void SetSpecMoveSensDistLim(float newDistance)
-        {
-            specMoveSensDistLim = newDistance;
-        }
-        #endregion
         #endregion
 
     } // end-class Controller

@@ -12,7 +12,7 @@ namespace Avatar.Agent.Embodiment
     /// location, the world's day and its skin, senses the avatars and prims around it, and plays
     /// the reactions and behaviours it is given.
     /// </summary>
-    public class Vehicle
+    public class Vehicle : SensingLimits
     {
         #region Fields
         private const string CHANNEL = "Avatar";
@@ -38,9 +38,6 @@ namespace Avatar.Agent.Embodiment
         private Vector3 simXYZ = Vector3.Zero;
         private int todaysDate = 0;
         private InventoryItem skin = null;
-        private float genSensDistLim = 0f;
-        private float attentiveSensDistLim = 0f;
-        private float specMoveSensDistLim = 0f;
         // ***** What the prim snooper last sensed. *****
         private List<Members> members = new List<Members>();
         private float food = 0f;
@@ -212,7 +209,7 @@ namespace Avatar.Agent.Embodiment
         }
 
         // ***** The Nursery names its agents "male" or "female". *****
-        private static string SexOf(string firstName)
+        internal static string SexOf(string firstName)
         {
             return firstName.Equals("male") ? "M" : "F";
         }
@@ -248,21 +245,6 @@ namespace Avatar.Agent.Embodiment
         public int GetTodaysDate()
         {
             return todaysDate;
-        }
-
-        public void SetGenSensDistLim(float newDistance)
-        {
-            genSensDistLim = newDistance;
-        }
-
-        public void SetAttentiveSensDistLim(float newDistance)
-        {
-            attentiveSensDistLim = newDistance;
-        }
-
-        public void SetSpecMoveSensDistLim(float newDistance)
-        {
-            specMoveSensDistLim = newDistance;
         }
         #endregion
         #endregion

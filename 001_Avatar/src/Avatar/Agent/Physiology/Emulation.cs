@@ -34,8 +34,7 @@ namespace Avatar.Agent.Physiology
             rngSeed = newSeed;
             epoch = date;
             birthLoc = newBirthLoc;
-            string sex = firstName.Equals("male") ? "M" : "F";
-            peep = new Person(rngSeed, date, birthLoc, selfID, sex);
+            peep = new Person(rngSeed, date, birthLoc, selfID, Vehicle.SexOf(firstName));
             peep.SetAge(age);
 
         } // end-Emulation(newSeed, date, firstName, age, newBirthLoc, selfID)
