@@ -223,12 +223,13 @@ namespace Grid
                 char[] body = new char[length];
                 int read = 0, n;
                 while (read < length && (n = reader.Read(body, read, length - read)) > 0) read += n;
+                string request = new string(body);
 
                 Dictionary<string, string> members = new Dictionary<string, string>();
-                foreach (Match m in Regex.Matches(new string(body), @"<name>(\w+)</name>\s*<value><\w+>([^<]*)</"))
+                foreach (Match m in Regex.Matches(request, @"<name>(\w+)</name>\s*<value><\w+>([^<]*)</"))
                     members[m.Groups[1].Value] = m.Groups[2].Value;
                 Account account = null;
-                if (new string(body).Contains("<methodName>admin_create_user</methodName>"))
+                if (request.Contains("<methodName>admin_create_user</methodName>"))
                     lock (this) account = CreateAccount(members["user_firstname"], members["user_lastname"], members["user_password"]);
 
                 string xml = "<?xml version=\"1.0\"?><methodResponse><params><param><value><struct>" +

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Avatar.Agent.Embodiment;
 using OpenMetaverse;
 
@@ -10,6 +11,8 @@ namespace Avatar.Agent.Cognition
     public class Controller : SensingLimits
     {
         #region Fields
+        private static readonly Dictionary<UUID, string> INTENTIONS = Ardi_Animations.ToDictionary();
+
         public string messageWindow1Text = "";
         public string messageWindow2Text = "";
 
@@ -61,7 +64,7 @@ namespace Avatar.Agent.Cognition
             }
 
             string intention;
-            if (!Ardi_Animations.ToDictionary().TryGetValue(effect.behavior, out intention))
+            if (!INTENTIONS.TryGetValue(effect.behavior, out intention))
                 intention = "none";
             messageWindow1Text = "Intention: " + intention;
             messageWindow2Text = "Hungry: " + affectUC.hungry + "\nThirsty: " + affectUC.thirsty +
