@@ -114,6 +114,15 @@ namespace Tests
 
             Assert.True(GridFixture.WaitFor(() =>
                 grid.Log.Contains("parameter list#male G101 password uri:region_X003-Y011&150&220&22 20 0101")));
+
+            // The remote computer closes without a reply to anything but instantiationRequest:
+            // Receive returns null, so the Nursery sends "abort", instead of waiting for ever.
+            msgIfc.StartClient();
+            Assert.True(msgIfc.Send("abort"));
+            System.Threading.Tasks.Task<string> reply = System.Threading.Tasks.Task.Run(() => msgIfc.Receive());
+            Assert.True(reply.Wait(5000));
+            Assert.Null(reply.Result);
+            msgIfc.StopClient();
         }
 
         [Fact]

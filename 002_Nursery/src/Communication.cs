@@ -38,10 +38,14 @@ namespace Nursery
         static IPAddress ipAddress = null;
         static IPEndPoint remoteEP = null;
         /// <summary>
-        /// Static and shared across instances; Receive returns whatever the last completed read
-        /// stored here.
+        /// Static and shared across instances; Receive clears it first, so a receive that fails
+        /// or ends with the connection's close before any data returns null.
         /// </summary>
         static string response = String.Empty;
+        /// <summary>
+        /// Set by SendCallback: true only when the send completed.
+        /// </summary>
+        static bool sendCompleted = false;
         static Socket client = null;
 
         //---------------------------------------------------------------------
@@ -50,6 +54,7 @@ namespace Nursery
             // Reset before starting the read so a Set left over from an earlier receive cannot
             // release the wait below at once.
             receiveDone.Reset();
+            response = null;
             try
             {
                 // Create the state object.
@@ -63,6 +68,7 @@ namespace Nursery
             catch (Exception e)
             {
                 Console.WriteLine(e.ToString());
+                receiveDone.Set();
             }
             // Blocks the calling thread until ReceiveCallback signals, then returns the shared
             // response.
@@ -80,19 +86,26 @@ namespace Nursery
 
                 // Read data from the remote device.
                 int bytesRead = client.EndReceive(ar);
-                // A single read fills the response and releases the waiter; bytes beyond this one
-                // read are not collected by this call.
+                // Reads go on while more of the reply has already arrived; then, or at the close
+                // (zero bytes), the waiter is released with what was collected.
                 if (bytesRead > 0)
                 {
                     state.sb.Append(Encoding.ASCII.GetString(state.buffer, 0, bytesRead));
                     response = state.sb.ToString();
-                    receiveDone.Set();
+                    if (client.Available > 0)
+                    {
+                        client.BeginReceive(state.buffer, 0, StateObject.BufferSize, 0,
+                            new AsyncCallback(ReceiveCallback), state);
+                        return;
+                    }
                 }
+                receiveDone.Set();
             }
             catch (Exception e)
             {
-                // Errors are only written to the console, and the event is not set on this path.
+                // Errors are written to the console and release the waiter.
                 Console.WriteLine(e.ToString());
+                receiveDone.Set();
             }
         }
 
@@ -104,13 +117,21 @@ namespace Nursery
 
             // Reset first so the wait below is released only by this send's callback.
             sendDone.Reset();
-            // Begin sending the data to the remote device.
-            client.BeginSend(byteData, 0, byteData.Length, 0,
-                new AsyncCallback(SendCallback), client);
-            // Blocks until SendCallback runs; the result is true whatever happened inside the
-            // callback.
+            sendCompleted = false;
+            try
+            {
+                // Begin sending the data to the remote device.
+                client.BeginSend(byteData, 0, byteData.Length, 0,
+                    new AsyncCallback(SendCallback), client);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e.ToString());
+                return false;
+            }
+            // Blocks until SendCallback runs; the result tells whether the send completed.
             sendDone.WaitOne();
-            return true;
+            return sendCompleted;
         }
 
         //----------------------------------------------
@@ -124,12 +145,14 @@ namespace Nursery
                 // Complete sending the data to the remote device.
                 int bytesSent = client.EndSend(ar);
 
+                sendCompleted = true;
                 sendDone.Set();
             }
             catch (Exception e)
             {
-                // Errors are only written to the console, and sendDone is not set on this path.
+                // Errors are written to the console and release Send, which then returns false.
                 Console.WriteLine(e.ToString());
+                sendDone.Set();
             }
         }
         //------------------------------------------------
@@ -156,16 +179,25 @@ namespace Nursery
             }
             catch (Exception e)
             {
-                // On failure the error is only logged, and client may still be null or
-                // unconnected.
+                // On failure the error is logged and the unconnected socket closed, so Send
+                // returns false and Receive null.
                 Console.WriteLine(e.ToString());
+                if (client != null)
+                    client.Close();
             }
         }
         //-------------------------------
         public void StopClient()
         {
-            // Shut down both directions before Close so the connection ends in an orderly way.
-            client.Shutdown(SocketShutdown.Both);
+            // Shut down both directions before Close so the connection ends in an orderly way; a
+            // socket that is not connected, or already reset, has nothing to shut down.
+            try
+            {
+                client.Shutdown(SocketShutdown.Both);
+            }
+            catch (Exception)
+            {
+            }
             client.Close();
         }
 

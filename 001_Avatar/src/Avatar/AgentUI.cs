@@ -1243,7 +1243,7 @@ namespace Avatar
         /// <summary>
         /// The main entry point for the application.
         /// </summary>
-        [MTAThread]
+        [STAThread]
         static void Main()
         {
             Application.Run(new AgentUI());
