@@ -124,9 +124,9 @@ namespace Nursery
                 client.BeginSend(byteData, 0, byteData.Length, 0,
                     new AsyncCallback(SendCallback), client);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                Console.WriteLine(e.ToString());
+                // A socket that is closed or not connected sends nothing.
                 return false;
             }
             // Blocks until SendCallback runs; the result tells whether the send completed.
