@@ -164,6 +164,27 @@ namespace Tests
             Assert.True(body.StartTheAvatar(Login(effect.names[0], effect.names[1], "password", "uri:region_X003-Y011&150&220&22")));
             Assert.Equal(id, body.StartTheSelfID());
             body.LogoutClient();
+
+            // An admin that takes the whole request, its headers ahead of the body, and closes
+            // without an answer: no user, and no endless wait.
+            TcpListener admin = new TcpListener(IPAddress.Loopback, 0);
+            admin.Start();
+            int port = ((IPEndPoint)admin.LocalEndpoint).Port;
+            body.httpClient.SetPort(port.ToString());
+            System.Threading.Tasks.Task<UUID> unanswered = System.Threading.Tasks.Task.Run(() => body.CreateNewUser("male", "0badf00d", 1, 2));
+            string request = "";
+            using (TcpClient connection = admin.AcceptTcpClient())
+            {
+                byte[] buffer = new byte[4096];
+                while (!request.Contains("</methodCall>"))
+                    request += Encoding.ASCII.GetString(buffer, 0, connection.GetStream().Read(buffer, 0, buffer.Length));
+            }
+            admin.Stop();
+            body.httpClient.SetPort(ConfigurationManager.AppSettings["PORT"]);
+            Assert.Contains("\r\nHost: 127.0.0.1:" + port + "\r\n", request);
+            Assert.Contains("\r\nConnection: close\r\n\r\n<?xml", request);
+            Assert.True(unanswered.Wait(5000));
+            Assert.Equal(UUID.Zero, unanswered.Result);
         }
 
         [Fact]
@@ -279,6 +300,8 @@ namespace Tests
             TCPPipe pipe = new TCPPipe();
             List<string> lines = new List<string>();
             pipe.OnReceiveLine += line => { lock (lines) lines.Add(line); };
+            bool disconnected = false;
+            pipe.OnDisconnected += se => disconnected = true;
             Assert.Null(pipe.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port));
             using (TcpClient peer = listener.AcceptTcpClient())
             {
@@ -296,6 +319,9 @@ namespace Tests
                 Assert.Equal("ping\n", Encoding.ASCII.GetString(buffer));
                 Assert.True(GridFixture.WaitFor(() => { lock (lines) return lines.Count == 2; }));
                 Assert.Equal(new[] { "hello", "world" }, lines);
+                // The peer's close ends the receiving with OnDisconnected.
+                peer.Client.Shutdown(SocketShutdown.Send);
+                Assert.True(GridFixture.WaitFor(() => disconnected));
                 pipe.Disconnect();
             }
             listener.Stop();

@@ -606,9 +606,10 @@ namespace Avatar
             info.FileName = FILE_NAME;
             ps.StartInfo = info;
             info = null;
-            // The Process handle is not kept. The child runs on its own, and the parent does not
-            // wait for it.
+            // The Process handle is released once started. The child runs on its own, and the
+            // parent does not wait for it.
             ps.Start();
+            ps.Dispose();
         }
         // --------------------------------------
         void TaskMidwife(string newChildDetails)

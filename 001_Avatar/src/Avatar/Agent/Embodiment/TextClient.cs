@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Threading;
 using System.Windows.Forms;
 using System.IO;
@@ -20,8 +21,9 @@ namespace Avatar.Agent.Embodiment
         static string host = "0.0.0.0";  // need to be assigned
         static int port = 0;  //assigned in SetPort
         private const int TIMEOUT = 5000; //5 seconds
-        private const string PASSWORD = "password";
-        private const string USER_PASSWORD = "password";
+        // The admin's password and the one every created user gets come from App.config.
+        private static readonly string PASSWORD = ConfigurationManager.AppSettings["ADMIN_PASSWORD"];
+        private static readonly string USER_PASSWORD = ConfigurationManager.AppSettings["USER_PASSWORD"];
         private const string USER_EMAIL = "none@email.com";
 
         public XMLRPCHttpClient()
@@ -71,12 +73,12 @@ namespace Avatar.Agent.Embodiment
         }
         private static string BuildRequestString(string method, string host, int port, string payload)
         {
-            string request_host = "http://" + host + ":" + port.ToString() + "/";
+            string request_host = host + ":" + port.ToString();
             string request = "";
             // Content-Length is the payload's character count; Send encodes with ASCII at one byte
             // per character, so the count equals the bytes sent for that payload.
             request = string.Format("POST {0} HTTP/1.0\r\nHost: {1}\r\nContent-type: text/xml\r\nContent-Length: {2}\r\n" +
-                                            "Connection: close\r\n\r\n", method, request_host, payload.Length.ToString() + "\r\n\r\n" + payload);
+                                            "Connection: close\r\n\r\n{3}", method, request_host, payload.Length.ToString(), payload);
 
             return request;
         }
@@ -146,7 +148,7 @@ namespace Avatar.Agent.Embodiment
 
                 StartReceive(state);
                 // This wait has no timeout and returns only when OnReceiveData sets Done, after
-                // the server closes the connection with some data already received.
+                // the server closes or resets the connection.
                 state.Done.WaitOne();
 
                 string response = state.Data.ToString();
@@ -159,11 +161,12 @@ namespace Avatar.Agent.Embodiment
             }
             finally
             {
-                // OnReceiveData closes the socket itself on completion, so this cleanup runs only
-                // while it is still connected.
-                if (xmlrpcSocket != null && xmlrpcSocket.Connected == true)
+                // OnReceiveData closes the socket itself on completion; a socket still connected is
+                // disconnected first, and one that never connected is closed too.
+                if (xmlrpcSocket != null)
                 {
-                    xmlrpcSocket.Disconnect(false);
+                    if (xmlrpcSocket.Connected == true)
+                        xmlrpcSocket.Disconnect(false);
                     xmlrpcSocket.Close();
                 }
             }
@@ -222,22 +225,26 @@ namespace Avatar.Agent.Embodiment
 
             active_socket = state.Socket;
 
+            try
+            {
+                bytes_read = active_socket.EndReceive(result);
+            }
+            catch
+            {
+                // A reset ends the receive as a close does, with what has arrived so far.
+            }
             // A zero-byte read means the peer closed the connection; until then each read of up to
             // BUFFER_SIZE bytes is appended and another receive is started.
-            if (0 != (bytes_read = active_socket.EndReceive(result)))
+            if (0 != bytes_read)
             {
                 state.Data.Append(Encoding.ASCII.GetString(state.ReadBuffer, 0, bytes_read));
                 active_socket.BeginReceive(state.ReadBuffer, 0, state.ReadBuffer.Length, 0, new AsyncCallback(OnReceiveData), state);
             }
             else
             {
-                // Done is set only if something arrived; a close with no data received leaves it
-                // unsignaled.
-                if (state.Data.Length > 0)
-                {
-                    state.Socket.Close();
-                    state.Done.Set();
-                }
+                // Done is set at the close, with or without data received.
+                state.Socket.Close();
+                state.Done.Set();
             }
         }
         private void Template()
@@ -303,6 +310,10 @@ namespace OpenMetaverse.Voice
         protected IAsyncResult _Result;
         protected System.AsyncCallback _Callback;
         protected string _Buffer = String.Empty;
+        /// <summary>
+        /// One decoder for the pipe keeps the first bytes of a character until the rest arrive.
+        /// </summary>
+        protected System.Text.Decoder _Decoder = System.Text.Encoding.UTF8.GetDecoder();
 
         public delegate void OnReceiveLineCallback(string line);
         public event OnReceiveLineCallback OnReceiveLine;
@@ -333,9 +344,11 @@ namespace OpenMetaverse.Voice
         /// </summary>
         public System.Net.Sockets.SocketException Connect(string address, int port)
         {
-            // Reconnecting first disconnects the current socket.
+            // Reconnecting first disconnects and closes the current socket.
             if (_TCPSocket != null && _TCPSocket.Connected)
                 Disconnect();
+            if (_TCPSocket != null)
+                _TCPSocket.Close();
 
             try
             {
@@ -420,6 +433,8 @@ namespace OpenMetaverse.Voice
             catch (System.Net.Sockets.SocketException se)
             {
                 Console.WriteLine(se.Message);
+                if (OnDisconnected != null)
+                    OnDisconnected(se);
             }
         }
 
@@ -463,12 +478,18 @@ namespace OpenMetaverse.Voice
 
                 // End the data waiting for the connection
                 int iBytesRead = theSockId.TCPSocket.EndReceive(asyn);
+                // Zero bytes: the remote end closed the connection, which carries no error.
+                if (iBytesRead == 0)
+                {
+                    if (OnDisconnected != null)
+                        OnDisconnected(null);
+                    return;
+                }
 
                 // Create a buffer to store the data
                 char[] charBuffer = new char[iBytesRead + 1];
 
-                System.Text.Decoder d = System.Text.Encoding.UTF8.GetDecoder();
-                d.GetChars(theSockId.DataBuffer, 0, iBytesRead, charBuffer, 0);
+                _Decoder.GetChars(theSockId.DataBuffer, 0, iBytesRead, charBuffer, 0);
                 string data = new string(charBuffer);
                 ReceiveData(data);
                 // Continue receiving
