@@ -23,7 +23,7 @@ namespace Nursery
         /// <summary>
         /// A draw below this value gives a male, so about 49.5% of unforced sexes are male.
         /// </summary>
-        private const double MALE_SKEW = 0.4950000047683716;
+        private const double MALE_SKEW = 0.495f;
         #endregion
 
         #region Constructor(s)
@@ -43,7 +43,7 @@ namespace Nursery
         public string assignPhenotype( )
         {
             // ***** Make an empty 8 char string. *****
-            string newGene = new string( '0', 8 );
+            string newGene = new string( '0', GENE_LENGTH );
 
             // ***** Convert it to a char array. *****
             char[] gene = newGene.ToCharArray( );
@@ -68,7 +68,7 @@ namespace Nursery
         public string assignPhenotype( string setSex )
         {
             // ***** Make an empty 8 char string. *****
-            string newGene = new string( '0', 8 );
+            string newGene = new string( '0', GENE_LENGTH );
 
             // ***** Convert it to a char array. *****
             char[] gene = newGene.ToCharArray( );
@@ -129,8 +129,8 @@ namespace Nursery
                 sum += Math.Pow( (array[i] - mean), 2 );
             }
 
-            double mean2 = sum / array.Length;
-            double stdDev = Math.Sqrt( mean2 );
+            double variance = sum / array.Length;
+            double stdDev = Math.Sqrt( variance );
 
             return stdDev;
 
@@ -224,7 +224,6 @@ namespace Nursery
             } // ***** end-if x<255 && x>0 *****
             else
             {
-                double A = (double)x; // ***** Amplitude. *****
                 double A_max = 21000;
                 double d1 = 0.55;
                 double d2 = 0.39;
@@ -324,12 +323,12 @@ namespace Nursery
         {
             int maxByteValue = (int)( Math.Pow( 2, GENE_LENGTH ) );
             int r = 0;
-            string newGene, binaryGene;
+            string newGene;
 
             switch( randomType ) // ***** Either RANDOM_TYPE or GAUSSIAN_TYPE. *****
             {
                 case GAUSSIAN_TYPE:
-                    r = (int)gaussDistribution[coin.Next( maxByteValue )];
+                    r = gaussDistribution[coin.Next( maxByteValue )];
                     break;
 
                 default:
@@ -338,7 +337,6 @@ namespace Nursery
 
             } // ***** end-switch *****
 
-            newGene = string.Empty;
             newGene = Convert.ToString( r, 2 );
 
             string inserter = new string( '0', GENE_LENGTH - newGene.Length );
@@ -369,8 +367,7 @@ namespace Nursery
 
         public string reproduction(string parent_1, string parent_2)
         {
-            string chromosome = string.Empty;
-            chromosome = crossover( parent_1, parent_2 );
+            string chromosome = crossover( parent_1, parent_2 );
             chromosome = randomMutation( chromosome );
 
             return chromosome;
@@ -413,16 +410,15 @@ namespace Nursery
         /// </summary>
         public string getGene( string chromosome, int geneNumber )
         {
-            int startSpot = 88 - ( ( geneNumber * 8 ) + GENE_LENGTH );
-            int next8 = startSpot + GENE_LENGTH;
-            return chromosome.Substring( startSpot, 8 );
+            int startSpot = 88 - ( ( geneNumber * GENE_LENGTH ) + GENE_LENGTH );
+            return chromosome.Substring( startSpot, GENE_LENGTH );
 
         } // ***** end-function getGene() *****
 
         // *** Convert a gene to a decimal value. ***
         public int getGeneValue( string chromosome, int geneNumber )
         {
-            int decimalValue = binStrToDec( getGene( chromosome, geneNumber ), 8 );
+            int decimalValue = binStrToDec( getGene( chromosome, geneNumber ), GENE_LENGTH );
             return decimalValue;
 
         } // ***** end-function getGeneValue

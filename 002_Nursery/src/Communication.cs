@@ -143,7 +143,7 @@ namespace Nursery
                 Socket client = (Socket)ar.AsyncState;
 
                 // Complete sending the data to the remote device.
-                int bytesSent = client.EndSend(ar);
+                client.EndSend(ar);
 
                 sendCompleted = true;
                 sendDone.Set();

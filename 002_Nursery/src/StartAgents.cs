@@ -98,7 +98,7 @@ namespace Nursery
                 cnt = ( i.ToString( ) );
                 // Four-digit padding fixes the name layout that DuplicateTheCohort and
                 // CreateGenerationZero cut by position.
-                newName += ( cnt ).PadLeft( 4, Convert.ToChar( "0" ) );
+                newName += ( cnt ).PadLeft( LAST_NAME_LENGTH, Convert.ToChar( "0" ) );
                 list.Add( new AgentTemplate( newName ) );
 
             } // end-for
@@ -108,7 +108,7 @@ namespace Nursery
             {
                 newName = "female ";
                 cnt = ( i.ToString( ) );
-                newName += ( cnt ).PadLeft( 4, Convert.ToChar( "0" ) );
+                newName += ( cnt ).PadLeft( LAST_NAME_LENGTH, Convert.ToChar( "0" ) );
                 list.Add( new AgentTemplate( newName ) );
 
             } // end-for
@@ -294,20 +294,20 @@ namespace Nursery
 
             string paddedBuildName = "";
             int offsetPad = 0;
-            int echoChamber = 0;
+            int listIndex = 0;
 
             // ***** ''n' groups = n*cohorts. *****
             for( int i = 1; i < ( groups + 1 ); i++ )
             {
                 for( int j = 0; j < list_size; j++ )
                 {
-                    // echoChamber walks localList in the order it was filled, so the i-th block of
+                    // listIndex walks localList in the order it was filled, so the i-th block of
                     // list_size agents becomes group i.
-                    person = localList[echoChamber];
+                    person = localList[listIndex];
                     paddedBuildName = person.GetName( );
 
                     // ***** Insert G at -4 position. *****
-                    offsetPad = paddedBuildName.Length - 4;
+                    offsetPad = paddedBuildName.Length - LAST_NAME_LENGTH;
                     paddedBuildName = paddedBuildName.Insert( offsetPad, "G" );
                     // Insert then Remove replaces a char rather than lengthening the name.
                     paddedBuildName = paddedBuildName.Remove( ++offsetPad, 1 );
@@ -321,8 +321,8 @@ namespace Nursery
                     person.SetName( paddedBuildName );
 
                     // ***** Put the object back inside the same object (the index stays the same). *****
-                    localList[echoChamber] = person;
-                    echoChamber++;
+                    localList[listIndex] = person;
+                    listIndex++;
 
                 } // ***** end-for *****
 

@@ -25,7 +25,7 @@ namespace Nursery
             InitializeComponent();
             // Runs the StartAgents constructor with the file name, subdirectory and seed; the
             // other StartAgents members are called statically.
-            StartAgents startAgents = new StartAgents(AGENT_FILENAME, AGENT_SUBDIRECTORY, rngSeed);     
+            new StartAgents(AGENT_FILENAME, AGENT_SUBDIRECTORY, rngSeed);     
                 
             buttonActivate.Enabled = false;
             buttonRemoveAgents.Enabled = false;
