@@ -167,11 +167,11 @@ namespace Avatar.Agent
                 float age = 0f;
                 if (coin.NextDouble() < AGE_SKEW)
                 {
-                    age = (float)(coin.NextDouble() * 20.0 + 15.00);
+                    age = (float)(coin.NextDouble() * 20.0 + TYPICAL_MIN);
                 }
                 else
                 {
-                    age = (float)(coin.NextDouble() * 10 + 5.00);
+                    age = (float)(coin.NextDouble() * 10 + MINIMUM_AGE);
                 }             
                 SetAge((int)age); 
 
@@ -186,7 +186,7 @@ namespace Avatar.Agent
                     // Only females already 15 or older start at a random cycle day from 0 to 27.
                     // Younger ones start at 0.
                     if (!(GetAge() < TYPICAL_MIN))
-                        SetFCycleDate(coin.Next(23 + 5)); //FEMALE RELIGATED TO THE UNIFORM DISTRIBUTION 
+                        SetFCycleDate(coin.Next(FEM_NF_CYC_DAYS + FEM_F_CYC_DAYS)); //FEMALE RELIGATED TO THE UNIFORM DISTRIBUTION 
                     else
                         SetFCycleDate(0);                 //LITTLE GIRLS GET NO REPRODUCTIVE LIFE.
                     SetFertile(false); 
@@ -280,13 +280,13 @@ namespace Avatar.Agent
                 float rate = 0f; 
                 if( gender.Equals("F") )
                 {
-                    rate = (125f - 35f) / (35.0f - 5);
-                    calcWtPref = (rate * age) + 35f;
+                    rate = (HEALTH_35YR_F_LBS - HEALTH_3YR_F_LBS) / (MAXIMUM_AGE - MINIMUM_AGE);
+                    calcWtPref = (rate * age) + HEALTH_3YR_F_LBS;
                 }
                 if (gender.Equals("M"))
                 {
-                    rate = (175f - 35f) / (35.0f - 5);
-                    calcWtPref = (rate * age) + 35f; 
+                    rate = (HEALTH_35YR_M_LBS - HEALTH_3YR_M_LBS) / (MAXIMUM_AGE - MINIMUM_AGE);
+                    calcWtPref = (rate * age) + HEALTH_3YR_M_LBS; 
                 }
                 return calcWtPref;
             }
@@ -338,13 +338,13 @@ namespace Avatar.Agent
 
                 if (gender.Equals("F"))
                 {
-                    rate = (F_HIGH_CAL_NEED - F_LOW_CAL_NEED) / (35.0f - 5);
+                    rate = (F_HIGH_CAL_NEED - F_LOW_CAL_NEED) / (MAXIMUM_AGE - MINIMUM_AGE);
                     calcC = (rate * age) + F_LOW_CAL_NEED;
                 } 
 
                 if (gender.Equals("M"))
                 {
-                    rate = (M_HIGH_CAL_NEED - M_LOW_CAL_NEED) / (35.0f - 5);
+                    rate = (M_HIGH_CAL_NEED - M_LOW_CAL_NEED) / (MAXIMUM_AGE - MINIMUM_AGE);
                     calcC = (rate * age) + M_LOW_CAL_NEED;
                 }
                 // Reads this member's own pregnancy and nursing flags, so call it only after those
@@ -364,12 +364,12 @@ namespace Avatar.Agent
 
                 if (gender.Equals("F"))
                 {
-                    rate = (F_HIGH_WAT_NEED - F_LOW_WAT_NEED) / (35.0f - 5);
+                    rate = (F_HIGH_WAT_NEED - F_LOW_WAT_NEED) / (MAXIMUM_AGE - MINIMUM_AGE);
                     calcW = (rate * age) + F_LOW_WAT_NEED;
                 }
                 if (gender.Equals("M"))
                 {
-                    rate = (M_HIGH_WAT_NEED - M_LOW_WAT_NEED) / (35.0f - 5); 
+                    rate = (M_HIGH_WAT_NEED - M_LOW_WAT_NEED) / (MAXIMUM_AGE - MINIMUM_AGE); 
                     calcW = (rate * age) + M_LOW_WAT_NEED;
                 }
                 if (gender.Equals("F") && ( this.GetPregnancyStatus() || this.GetNursingStatus() ) ) calcW = calcW + BABY_WATER_LOAD;
@@ -420,14 +420,13 @@ namespace Avatar.Agent
                 // turns 21 364 days after its creation epoch.
                 if (epoch != this.GetBirthDate() && !GetPersonLifeStatus().Equals("N"))  //DOES NOT AGE 'EM WHEN THEY ARE BORN
                 {             
-                    if ((epoch - this.GetBirthDate()) % 364 == 0) 
+                    if ((epoch - this.GetBirthDate()) % YEAR == 0) 
                     {
-                        int tmpAge = GetAge(); 
-                        SetAge(tmpAge += 1);
+                        SetAge(GetAge() + 1);
                         // These two status changes run in this order, so a 13-year-old male or a
                         // 15-year-old female ends as "A" rather than "J".
-                        if (GetAge() == 3) SetPersonLifeStatus ("J"); 
-                        if ((GetGender().Equals("F") && GetAge() >= 15) || (GetGender().Equals("M") && GetAge() >= MALE_FERT_AGE) ) SetPersonLifeStatus("A"); 
+                        if (GetAge() == JUVENILE_CHANGE) SetPersonLifeStatus ("J"); 
+                        if ((GetGender().Equals("F") && GetAge() >= FEM_FERT_AGE) || (GetGender().Equals("M") && GetAge() >= MALE_FERT_AGE) ) SetPersonLifeStatus("A"); 
                         string classification = GetPersonLifeStatus(); 
                         //THESE HAVE SPECIAL ROUTINES
                         if (!classification.Equals("B") && !classification.Equals("D") && !classification.Equals("N"))
@@ -557,7 +556,7 @@ namespace Avatar.Agent
                 if (GetCurrentWeight() <= GetFatalWeight() ) { SetCauseOfDeath("F"); SetPersonLifeStatus("N"); }
 
                 //cruddy quick algorithm
-                double pathalogicalAging = 10.0 * Math.Pow( (double) GetAge(), AGE_PATHOLOGY * -1.0); 
+                double pathalogicalAging = 10.0 * Math.Pow( GetAge(), AGE_PATHOLOGY * -1.0); 
                 // The survival threshold is 10 × age^−0.625. It stays at least 1 until about age
                 // 39, so age alone cannot kill before then. At 40 it is about 0.997, a 0.3% daily
                 // death chance, and at 50 about 0.867, a 13.3% chance.
@@ -600,8 +599,7 @@ namespace Avatar.Agent
 
                 if (!(age < GetMinFemaleFertileAge()))
                 {
-                    int tmpFCycleDate = GetFCycleDate(); 
-                    SetFCycleDate(tmpFCycleDate += 1);
+                    SetFCycleDate(GetFCycleDate() + 1);
 
                     // The date is incremented before this test, so it is at least 1 here.
                     // Fertility turns on at day 23 and lasts through day 27, which is 5 days.
@@ -712,8 +710,7 @@ namespace Avatar.Agent
             private int GetDaysWithoutWater() { return this.daysWithoutWater; }
             private void IncrementDaysWithoutWater() 
             { 
-                int tmpDaysWithoutWater = GetDaysWithoutWater(); 
-                SetDaysWithoutWater(tmpDaysWithoutWater += 1);
+                SetDaysWithoutWater(GetDaysWithoutWater() + 1);
             } 
             private void SetDaysWithoutWater(int newDay) { this.daysWithoutWater = newDay; } 
 
@@ -730,11 +727,10 @@ namespace Avatar.Agent
             public void SetFatalWeight() 
             {
                 float weight = this.GetCurrentWeight();
-                float pcnt = DEATH_LBS_PERCENT;
-                float fw = weight * pcnt;
+                float fw = weight * DEATH_LBS_PERCENT;
                 int robustMetabolismGeneStrength = aGenes.getGeneValue(this.chromosome, ROBUST_METABOLISM_GENE); /* PROVIDE A LITTLE 'NUTRITIONAL HEADROOM FOR LIFE   - RANGES FROM 0 - 5 LBS FOR ALL  */
-                if ((float)robustMetabolismGeneStrength / 50f > 0f)
-                    this.fatalWeight = fw - ((float)robustMetabolismGeneStrength / 50f); 
+                if (robustMetabolismGeneStrength / 50f > 0f)
+                    this.fatalWeight = fw - (robustMetabolismGeneStrength / 50f); 
                 else
                     this.fatalWeight = fw;     
 
@@ -762,8 +758,7 @@ namespace Avatar.Agent
             private int GetGestationDay() { return this.gestationDay; }
             private void IncrementGestationDay() 
             { 
-                int tmpGestationDay = GetGestationDay(); 
-                SetGestationDay(tmpGestationDay += 1);
+                SetGestationDay(GetGestationDay() + 1);
             } 
             public void SetGestationDay(int newDay) { this.gestationDay = newDay; } 
 
@@ -831,8 +826,7 @@ namespace Avatar.Agent
             private void SetNursingDay(int newDay) { this.nursingDay = newDay; } 
             private void IncrementNursingDay() 
             { 
-                int tmpNursingDay = GetNursingDay(); 
-                SetNursingDay(tmpNursingDay += 1);
+                SetNursingDay(GetNursingDay() + 1);
             } 
             private int GetNursingDay() { return this.nursingDay; } 
 
