@@ -175,24 +175,24 @@ namespace Avatar
             pType.SetAttentiveSensDistLim(ATTNDED_AWARENESS_DIST);
             pType.SetSpecMoveSensDistLim(SPECIAL_MVMNT_SNS_DIST);	            // == end == ***
             // ---  assing values for user login files (user agents)
-		    string tmp1 = args[1];
-            string tmp2 = args[2];
-            string tmp3 = args[3];
-            string tmp4 = args[4];
-            string tmp5 = args[5];
-            this.Text = tmp1 + " " + tmp2;
-            agentFirstName = tmp1; 
-            agentLastName = tmp2;
-            agentPassword = tmp3;
+		    string firstName = args[1];
+            string lastName = args[2];
+            string password = args[3];
+            string startLocation = args[4];
+            string ageText = args[5];
+            this.Text = firstName + " " + lastName;
+            agentFirstName = firstName; 
+            agentLastName = lastName;
+            agentPassword = password;
             // The age must be an integer string. Otherwise int.Parse throws here, before any
             // login.
-            agentAge = int.Parse(tmp5);
+            agentAge = int.Parse(ageText);
             string[] loginParam1;   // this instantiates (physiology & keys)
-		    loginParam1 = new string[]{tmp1, tmp2, tmp3, tmp4, URL};
+		    loginParam1 = new string[]{firstName, lastName, password, startLocation, URL};
             string[] loginParam2;   // this moves everything to startXYZ for appearance
             // Phases 1 to 3 log in at this fixed spot. Only the final login uses the location
             // given on the command line.
-            loginParam2 = new string[] { tmp1, tmp2, tmp3, "uri:region_X000-Y000&128&128&512", URL };  // the client can only 'see' up to ~155 meters with this switch, but for now gets overridden in wearable
+            loginParam2 = new string[] { firstName, lastName, password, "uri:region_X000-Y000&128&128&512", URL };  // the client can only 'see' up to ~155 meters with this switch, but for now gets overridden in wearable
             //
             // -- Phase 1: get the Agent instantiated in world
             Console.WriteLine(string.Format("_____________________________________________"));
@@ -217,7 +217,7 @@ namespace Avatar
             body.SetSelfLocation();
             // The Emulation must exist before phase 3, because the skin is chosen from its gender.
             // The birth location is the command-line location turned into slash form.
-            ardi = new Emulation(rngSeed, body.GetTodaysDate(), tmp1, agentAge, BuildRegionXYZLoc(tmp4), body.GetSelfID());   // walla!
+            ardi = new Emulation(rngSeed, body.GetTodaysDate(), firstName, agentAge, BuildRegionXYZLoc(startLocation), body.GetSelfID());   // walla!
             Thread.Sleep(3000);  
             body.LogoutClient();
             Thread.Sleep(1000);
@@ -293,7 +293,7 @@ namespace Avatar
                 string lName = effect.names[1];
                 // This blocks the UI thread for at least 15 seconds, and the heartbeat stalls for
                 // that time.
-                bool ready = InstantiateOffspring(fName, lName);
+                InstantiateOffspring(fName, lName);
             }
             //
             //---  instantiate global position representation 
@@ -355,7 +355,7 @@ namespace Avatar
             UpdateAgentActiveTimeDisplay();
         }
         // --------------------------------------
-        private void TopForm_Load(object sender, System.EventArgs e)
+        private void AgentUI_Load(object sender, System.EventArgs e)
         {
         }
         // --------------------------------------
@@ -363,8 +363,8 @@ namespace Avatar
         {
             // --- begin read from file in same directory as this assembly
             // program is coded to look for agent_login.txt file
-            string name = "unknown";
-            string pswd = "user";
+            string firstName = "unknown";
+            string lastName = "user";
             string pass = PASSWORD;
             string xyzl = "uri:region_X000-Y000&128&128&128";
             string urlc = URL;
@@ -376,8 +376,8 @@ namespace Avatar
                 // that is cut short leaves null in the fields it lacks.
                 while ((line = sr.ReadLine()) != null)
                 {
-                    name = line;
-                    pswd = sr.ReadLine();
+                    firstName = line;
+                    lastName = sr.ReadLine();
                     pass = sr.ReadLine();
                     xyzl = sr.ReadLine();
                     urlc = sr.ReadLine();
@@ -386,8 +386,7 @@ namespace Avatar
             // ---
 
             //  returns user agent's persona and login location
-            string[] tmp = { name, pswd, pass, xyzl, urlc };
-            return tmp;
+            return new string[] { firstName, lastName, pass, xyzl, urlc };
         }
         // --------------------------------------
         public void RegionNames()
@@ -425,15 +424,15 @@ namespace Avatar
         private string BuildRegionXYZLoc(string s)
         {
             // convert from e.g., "uri:region_X000-Y000&128&128&128" to "region_X000-Y000/128/128/128"
-            string s1 = s.Substring(4);
+            string location = s.Substring(4);
             string regionXYZStr = "";
-            string s2 = "";
-            for (int g = 0; g < s1.Length; g++)
+            string character = "";
+            for (int i = 0; i < location.Length; i++)
             {	
-                s2 = s1.Substring(g, 1);
-                if (s2 != "&")
+                character = location.Substring(i, 1);
+                if (character != "&")
                 {
-                    regionXYZStr += s2;
+                    regionXYZStr += character;
                 }
                 else
                 {
@@ -467,11 +466,11 @@ namespace Avatar
         {
             // This measures the gap between DateTime.Millisecond readings, which wrap at 1000. The
             // caller passes lastTimeCheck as oldVal.
-            long tmp = newTimeVal - oldVal;
+            long elapsed = newTimeVal - oldVal;
             // On wrap, the previous reading 950 and the new reading 30 give 30 + (1000 − 950) = 80
             // ms. A gap over one second cannot be seen.
-            if (tmp < 0) tmp = newTimeVal + (1000 - lastTimeCheck);
-            labelLoopTime.Text = string.Format("Loop time: {0} ms", tmp.ToString());
+            if (elapsed < 0) elapsed = newTimeVal + (1000 - lastTimeCheck);
+            labelLoopTime.Text = string.Format("Loop time: {0} ms", elapsed.ToString());
             lastTimeCheck = newTimeVal;
         }
         // --------------------------------------
@@ -558,15 +557,14 @@ namespace Avatar
             // The new user entry is given 15 seconds to be created before the child is started.
             Thread.Sleep(15000);    // 15 for now, wait for the website response
 
-            UUID newUUID = UUID.Zero;
             // The branch runs whenever CreateNewUser returned a UUID other than Zero.
-            if (newUUID != newID)
+            if (newID != UUID.Zero)
             {
                 // assemble the user info into a CSV string
-                string tmp = GetChildProcessArgs(firstName, lastName); // pass the offspring info
+                string childArgs = GetChildProcessArgs(firstName, lastName); // pass the offspring info
 
-                StartNewOSChildProcess(tmp);   
-                TaskMidwife(tmp);
+                StartNewOSChildProcess(childArgs);   
+                TaskMidwife(childArgs);
                 done = true;
             }
             return done;
@@ -1219,7 +1217,7 @@ namespace Avatar
             this.HelpButton = true;
             this.Name = "AgentUI";
             this.Text = "Name Goes Here";
-            this.Load += new System.EventHandler(TopForm_Load);
+            this.Load += new System.EventHandler(AgentUI_Load);
             tabTopLevel.ResumeLayout(false);
             tabIndentification.ResumeLayout(false);
             tabIndentification.PerformLayout();

@@ -18,14 +18,14 @@ namespace OpenMetaverse
         public static Dictionary<UUID, string> ToDictionary()
         {
             Dictionary<UUID, string> result = new Dictionary<UUID, string>();
-            Type fields = typeof(Ardi_Animations);
+            Type animations = typeof(Ardi_Animations);
 
             // Only public static fields are taken, so private or instance members are skipped. A
             // public static field of any other type would throw InvalidCastException at the cast
             // below.
-            FieldInfo[] members = fields.GetFields(BindingFlags.Static | BindingFlags.Public);
-            foreach (FieldInfo field in members)
-                result.Add((UUID)field.GetValue(fields), field.Name);
+            FieldInfo[] fields = animations.GetFields(BindingFlags.Static | BindingFlags.Public);
+            foreach (FieldInfo field in fields)
+                result.Add((UUID)field.GetValue(animations), field.Name);
 
             return result;
         }
